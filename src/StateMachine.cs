@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Input;
 
 
 //Essa classe precisa receber uma classe herdada de State que vai ser o estado inicial

@@ -3,9 +3,11 @@ using UnityEngine;
 public class playfromtutorial : MonoBehaviour {
 
 	/// <summary>
-	/// Switches to the game screen through Loading instead of LoadLevel.
+	/// Marks the tutorial as seen, then switches to the game screen through Loading instead of
+	/// LoadLevel.
 	/// </summary>
 	void OnClick(){
+		SaveGame.SetEverSawTutorial();
 		Loading.LoadScreen(DPH_Screen.Game);
 	}
 

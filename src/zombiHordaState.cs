@@ -1,6 +1,5 @@
     using UnityEngine;
 
-using Sg.Core;
 
     /// <summary>
     /// Zombie walking along with a passing horde until told to leave, then a little further before

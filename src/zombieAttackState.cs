@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Input;
 
 /// <summary>
 /// Punches in bursts of three, pauses, and hands off to another state on death, being hit, horde

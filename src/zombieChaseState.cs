@@ -1,5 +1,4 @@
 using UnityEngine;
-using Sg.Core;
 
 /// <summary>
 /// Zombie pursues the player; each exit resets its walk speed to 0.3 before handing over to the

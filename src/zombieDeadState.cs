@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Sg.Core;
 
 /// <summary>
 /// Zombie lying dead; may drop a healing kit once on entry and, when revives is set, regains HP

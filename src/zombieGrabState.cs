@@ -1,5 +1,4 @@
 using UnityEngine;
-using Sg.Core;
 
 /// <summary>
 /// Zombie holds the player and bites once, then leaves when its animation ends.

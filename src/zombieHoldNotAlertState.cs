@@ -1,5 +1,4 @@
 using UnityEngine;
-using Sg.Core;
 
 /// <summary>
 /// Short pause after a grab that ignores sight and goes to idle after 1.5 seconds.

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Sg.Core;
 
 /// <summary>
 /// Zombie reacting to a hit, then stunned if HP is low or back to the chase.

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Sg.Core;
 
 /// <summary>
 /// Walks forward for 2 seconds, then turns back and attacks.

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Sg.Core;
 
 /// <summary>
 /// Zombie getting back up after death; hold follows once the rise animation ends.

@@ -1,0 +1,7 @@
+public enum DPH_Screen
+{
+	Game,
+	LevelSelect,
+	MainMenu,
+	Creditos
+}

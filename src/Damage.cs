@@ -1,0 +1,9 @@
+public enum Damage
+{
+	None,
+	Normal,
+	Strong,
+	Super,
+	Repelent1,
+	Repelent2
+}

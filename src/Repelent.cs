@@ -1,0 +1,6 @@
+public enum Repelent
+{
+	none,
+	flame,
+	eletricity
+}

@@ -1,0 +1,6 @@
+public enum SoundState
+{
+	normal,
+	modified1,
+	modified2
+}

@@ -1,0 +1,5 @@
+public enum itemtype
+{
+	power,
+	isolante
+}

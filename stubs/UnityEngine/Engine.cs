@@ -185,8 +185,8 @@ namespace UnityEngine
             try
             {
                 object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { arg });
-                if (result is System.Collections.IEnumerator routine && message != "StartCoroutine"
-                    && c is MonoBehaviour mb && (message == "Start" || message == "Awake")) mb.StartCoroutine(routine);
+                if (result is System.Collections.IEnumerator routine && c is MonoBehaviour mb && message == "Start")
+                    mb.StartCoroutine(routine);
                 return result;
             }
             catch (TargetInvocationException e) { Report(e.InnerException); }
@@ -301,6 +301,22 @@ namespace UnityEngine
                     if (f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
+                }
+        }
+
+        /// <summary>As the engine loads a script: its serialized arrays, strings and plain serializable
+        /// objects are never null.</summary>
+        internal static void Deserialize(Component c)
+        {
+            for (Type t = c.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (f.IsInitOnly || f.GetValue(c) != null || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+                    Type ft = f.FieldType;
+                    if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft == typeof(string)) f.SetValue(c, string.Empty);
+                    else if (ft.IsClass && ft.GetCustomAttribute<SerializableAttribute>() != null && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+                        f.SetValue(c, Activator.CreateInstance(ft));
                 }
         }
 

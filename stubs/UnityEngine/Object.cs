@@ -112,6 +112,7 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
+            Engine.Deserialize(c);
             components.Add(c);
             Engine.Added(c);
             return c;

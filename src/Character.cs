@@ -622,10 +622,11 @@ public class Character : MonoBehaviour
 		}
 		  
 	  private void decreaseStamina(int dec){
-		    // Only an empty stamina pool has an effect: it refills to 100 and makes a living
-		    // fighter tired.
+		    // Each punch spends its cost; an empty pool makes a living fighter tired until it
+		    // recovers.
+		    stamina = stamina - dec;
 		    if(stamina <= 0){
-				 stamina = 100;
+				 stamina = 0;
 		     if(!IsDead()){
 			  
 		       SetState(State.Cansado);

@@ -9,7 +9,7 @@ public class SpringPositionAdjuster : MonoBehaviour
 	{
 		int i = 0;
 		// Counts unlocked floors from the top down until a locked one.
-		while( !SaveGame.isLocked ( Floor.GetFloorCount () - i ) && i < Floor.GetFloorCount () )
+		while( i < Floor.GetFloorCount () && !SaveGame.isLocked ( Floor.GetFloorCount () - i ) )
 		{
 			i++;
 		}

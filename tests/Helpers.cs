@@ -76,6 +76,13 @@ public abstract class GameTest
         GameObject z = GameObject.Find("Zombie1");
         z.transform.position = Jack.transform.position + new Vector3(dx * Jack.transform.localScale.x, 0, 0);
         z.GetComponent<StateMachineZombie>().enabled = brain;
+        if (!brain)
+        {
+            Character c = z.GetComponent<Character>();
+            c.CeaseMovement();
+            c.setStand();
+            c.fator_dano = 1;
+        }
         return z;
     }
 
@@ -93,7 +100,7 @@ public abstract class GameTest
         Brain(z).StartStateMachine();
     }
 
-    protected static void Punch(int frames = 8)
+    protected static void Punch(int frames = 10)
     {
         Hold(KeyCode.A, 1);
         Run(frames);

@@ -99,7 +99,7 @@ public static class Scenes
         Fighter(z, EnemyLayer, ZombieClips, new[] { "", "_flamejante", "_eletrificado", "_apagado" });
         Box(Make("FootCollider", z.transform), new Vector3(0.3f, 0.1f, 0.3f)).center = new Vector3(0, -0.15f, 0);
         GameObject visao = Make("VisaoCollider", z.transform);
-        Box(visao, new Vector3(3, 1, 1), true);
+        Box(visao, new Vector3(2.5f, 1, 1), true);
         visao.AddComponent<VisaoZumbiCallback>();
         ZombieCharacter character = z.AddComponent<ZombieCharacter>();
         character.velocity = 0.3f;

@@ -15,6 +15,8 @@ public static class Program
     public static void Main(string[] args)
     {
         Scenes.Register();
+        // A fixed seed, so that the same input plays the same run.
+        UnityEngine.Random.InitState(8);
         Score.StartGame(args.Length > 0 ? int.Parse(args[0]) : 1);
         Frame();
         string line;

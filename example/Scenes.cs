@@ -192,7 +192,11 @@ public static class Scenes
         Box(Make("TelaWalker", horda.transform), new Vector3(2, 2, 2));
         horda.AddComponent<HordaMaker>().velocidades = new[] { 0.3f, 0.35f, 0.4f };
 
-        for (int i = 0; i < 3; i++) Zombie("Zombie" + (i + 1), new Vector3(2 + dir * (4.6f + 3 * i), i == 1 ? -0.6f : -0.7f - 0.1f * i, 0));
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject z = Zombie("Zombie" + (i + 1), new Vector3(2 + dir * (4.6f + 3 * i), i == 1 ? -0.6f : -0.7f - 0.1f * i, 0));
+            z.GetComponent<ZombieCharacter>().looking = new Vector3(-dir, 0, 0);
+        }
 
         SpriteAnimation(Make("HPBar"), true).gameObject.AddComponent<HPBar>();
         Widget("DamageFeedback").gameObject.AddComponent<DamageFeedbackController>();

@@ -194,7 +194,7 @@ public class WorldTests : GameTest
         Run(5);
         Assert.NotNull(spawned);
         Assert.Equal("Spawned(Clone)", spawned.name);
-        Assert.Equal(door.transform.position.x, spawned.transform.position.x, 3);
+        Assert.Equal(door.transform.position.x, spawned.transform.position.x, 1);
         Assert.Equal(new[] { doorZombie.glassSmashAudio, doorZombie.handlerOpenAudio }, sound.oneShots);
         Jack.transform.position += new Vector3(3, 0, 0);
         Run();

@@ -28,6 +28,7 @@ public class ZombieTests : GameTest
         PlayFloor(1);
         GameObject z = Zombie(5);
         Character c = z.GetComponent<Character>();
+        Brain(z).chancedeVoltaraIdleAposPerderJackDeVista = 0;
         Enter(z, "zombieHoldState");
         c.Hit(new ComboData { damage = Damage.Normal, damagepoints = 10 });
         Run();

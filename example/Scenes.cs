@@ -35,7 +35,8 @@ public static class Scenes
         return box;
     }
 
-    /// <summary>A clip a state or suffix; punch clips carry their "Punch" frame event on frame 2.</summary>
+    /// <summary>The clips a fighter plays: one per state and per extra name, with each suffix. The
+    /// extra clips are attacks carrying their "Punch" frame event on frame 2, but for Stun and Apagando.</summary>
     public static tk2dSpriteAnimator Animator(GameObject go, string[] extra, string[] suffixes)
     {
         tk2dSpriteAnimator animator = go.AddComponent<tk2dSpriteAnimator>();
@@ -44,7 +45,7 @@ public static class Scenes
         {
             foreach (string name in Enum.GetNames(typeof(State)))
             {
-                bool loops = name == "Stand" || name == "Walk" || name == "Cansado" || name == "Carregando" || name == "Dead";
+                bool loops = name == "Stand" || name == "Walk" || name == "Cansado" || name == "Carregando";
                 clips.Add(new tk2dSpriteAnimationClip(name + suffix, name == "Dead" ? 1 : 6, 12, loops
                     ? tk2dSpriteAnimationClip.WrapMode.Loop : tk2dSpriteAnimationClip.WrapMode.Once));
             }
@@ -55,8 +56,6 @@ public static class Scenes
                 clips.Add(clip);
             }
         }
-        // The death clip plays once, so Died is raised when it ends.
-        clips.Find(c => c.name == "Dead").wrapMode = tk2dSpriteAnimationClip.WrapMode.Once;
         animator.clips = clips.ToArray();
         return animator;
     }

@@ -208,7 +208,7 @@ public class HeroTests : GameTest
     }
 
     [Fact]
-    public void TakingDamage_PunchingARepellentZombieHurtsThePuncherUnlessResisted()
+    public void TakingDamage_PunchingARepellentZombieHurtsThePuncherUnlessResistedOrPowered()
     {
         PlayFloor(1);
         Character z = Zombie(0.6f, false).GetComponent<Character>();
@@ -222,6 +222,11 @@ public class HeroTests : GameTest
         Hero.setRepelentResist(Repelent.flame);
         Punch();
         Assert.Equal(70, z.getHP());
+        Hero.cancelRepelentResist();
+        Hero.setPower(5);
+        Punch();
+        Assert.Equal(30, z.getHP());
+        Assert.Equal(275, Hero.getHP());
     }
 
     [Fact]

@@ -163,7 +163,7 @@ public class WorldTests : GameTest
         initial.numZombiesinitial = new[] { 3, 0 };
         GameObject zombie = Make("Z", initial.transform);
         Run();
-        Assert.Equal(2, GameObject.FindObjectsOfType(typeof(Transform)).Length - 2);
+        Assert.Equal(2, System.Array.FindAll(GameObject.FindObjectsOfType(typeof(Transform)), t => t.name == "Z(Clone)").Length);
         Score.SetFloor(2);
         Add<InitialHord>("Second").numZombiesinitial = new[] { 3, 0 };
         GameObject hidden = Make("Y", GameObject.Find("Second").transform);

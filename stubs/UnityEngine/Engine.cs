@@ -34,9 +34,7 @@ namespace UnityEngine
         /// <summary>Empties the scene and the stand-in's state, as a new start of the program.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in scene.ToArray()) Kill(g);
-            scene.Clear();
-            pendingAwake.Clear();
+            ClearScene();
             toDestroy.Clear();
             builders.Clear();
             pendingLevel = null;
@@ -45,8 +43,15 @@ namespace UnityEngine
             Input.Reset();
             Resources.Reset();
             PlayerPrefs.Reload();
-            Physics.Reset();
             AudioListener.volume = 1;
+        }
+
+        static void ClearScene()
+        {
+            foreach (GameObject g in scene.ToArray()) Kill(g);
+            scene.Clear();
+            pendingAwake.Clear();
+            Physics.Reset();
         }
 
         /// <summary>Runs frames of the given length, in seconds of unscaled time.</summary>
@@ -83,13 +88,7 @@ namespace UnityEngine
         {
             string level = pendingLevel;
             pendingLevel = null;
-            if (!pendingAdditive)
-            {
-                foreach (GameObject g in scene.ToArray()) Kill(g);
-                scene.Clear();
-                pendingAwake.Clear();
-                Physics.Reset();
-            }
+            if (!pendingAdditive) ClearScene();
             Application.loadedLevelName = level;
             Action builder;
             if (builders.TryGetValue(level, out builder)) builder();
@@ -104,9 +103,8 @@ namespace UnityEngine
         static List<Behaviour> LiveBehaviours()
         {
             List<Behaviour> list = new List<Behaviour>();
-            foreach (GameObject g in LiveObjects())
-                foreach (Component c in g.components.ToArray())
-                    if (c is Behaviour b && !b.destroyed && b.awoken) list.Add(b);
+            foreach (Component c in LiveComponents())
+                if (c is Behaviour b && b.awoken) list.Add(b);
             return list;
         }
 
@@ -293,31 +291,33 @@ namespace UnityEngine
 
         static void SetParentField(Transform t, Transform parent) { parentField.SetValue(t, parent); }
 
+        /// <summary>The fields the engine keeps of a script: public or [SerializeField], writable, not events.</summary>
+        static IEnumerable<FieldInfo> SerializedFields(Type type)
+        {
+            for (Type t = type; t != typeof(Component) && t != null; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (!f.IsInitOnly && !typeof(Delegate).IsAssignableFrom(f.FieldType)
+                        && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null)) yield return f;
+        }
+
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    if (f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    f.SetValue(to, Remap(f.GetValue(from), map));
-                }
+            foreach (FieldInfo f in SerializedFields(from.GetType())) f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
         /// <summary>As the engine loads a script: its serialized arrays, strings and plain serializable
         /// objects are never null.</summary>
         internal static void Deserialize(Component c)
         {
-            for (Type t = c.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    if (f.IsInitOnly || f.GetValue(c) != null || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
-                    Type ft = f.FieldType;
-                    if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
-                    else if (ft == typeof(string)) f.SetValue(c, string.Empty);
-                    else if (ft.IsClass && ft.GetCustomAttribute<SerializableAttribute>() != null && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
-                        f.SetValue(c, Activator.CreateInstance(ft));
-                }
+            foreach (FieldInfo f in SerializedFields(c.GetType()))
+            {
+                if (f.GetValue(c) != null) continue;
+                Type ft = f.FieldType;
+                if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                else if (ft == typeof(string)) f.SetValue(c, string.Empty);
+                else if (ft.IsClass && ft.GetCustomAttribute<SerializableAttribute>() != null && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+                    f.SetValue(c, Activator.CreateInstance(ft));
+            }
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)

@@ -34,6 +34,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
 {
     public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
     public int defaultClipId;
+    /// <summary>Set in the scene: the animator plays its default clip when it starts.</summary>
+    public bool playAutomatically;
 
     public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip, int> AnimationEventTriggered;
     public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
@@ -47,6 +49,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
     public tk2dSpriteAnimationClip CurrentClip { get { return current; } }
     public int CurrentFrame { get { return Math.Max(frame, 0); } }
     public tk2dSpriteAnimationClip DefaultClip { get { return clips.Length > defaultClipId ? clips[defaultClipId] : null; } }
+
+    void Start() { if (playAutomatically) Play(); }
 
     public void Play() { Play(current ?? DefaultClip, 0); }
 
@@ -74,6 +78,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
 
     public void SetFrame(int currFrame)
     {
+        current = current ?? DefaultClip;
         if (current == null) return;
         frame = Math.Min(currFrame, current.frames.Length - 1);
         clipTime = frame;

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -57,7 +58,7 @@ public class ScreenTests : GameTest
         GameObject near = Make("Near");
         near.transform.position = new Vector3(0, 0, 1);
         near.AddComponent<Renderer>();
-        Clips(near, new tk2dSpriteAnimationClip("Plantas", 7, 1, tk2dSpriteAnimationClip.WrapMode.Loop));
+        tk2dSpriteAnimator plants = Clips(near, new tk2dSpriteAnimationClip("Plantas", 7, 1, tk2dSpriteAnimationClip.WrapMode.Loop));
         near.AddComponent<FirstPlane>().relative = 0.5f;
         GameObject back = Make("Back");
         Scenes.Box(back, new Vector3(2, 1, 1));
@@ -79,6 +80,7 @@ public class ScreenTests : GameTest
         Run();
         Assert.Equal(-1, back.transform.localPosition.x);
         Assert.True(near.transform.position.x > cam.GetComponent<Camera>().ViewportToWorldPoint(Vector3.one).x);
+        Assert.Equal(typeof(FirstPlane).GetField("currentFrame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(near.GetComponent<FirstPlane>()), plants.CurrentFrame);
     }
 
     [Fact]

@@ -212,7 +212,7 @@ public class WorldTests : GameTest
         placeholder.late = true;
         placeholder.prefab = Engine.MakePrefab(new GameObject("Hero")).transform;
         GameObject door = Make("Entrance");
-        Clips(door, Once("Abre", 3, "", "", "SpawnPlayer")).Play();
+        Clips(door, Once("Abre", 3, "", "", "SpawnPlayer")).playAutomatically = true;
         door.AddComponent<EntranceDoor>().placeholder = placeholder;
         Run();
         Assert.False(spot.activeSelf);

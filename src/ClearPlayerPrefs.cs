@@ -22,7 +22,7 @@ public class ClearPlayerPrefs : MonoBehaviour {
 	{
 		if (CLEAR)
 		{
-			PlayerPrefs.DeleteAll();
+			SaveGame.DeleteAll();
 		}
 		
 		CLEAR = false;

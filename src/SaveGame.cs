@@ -13,8 +13,8 @@ public class SaveGame {
 
 	protected static int totalStars = 0;
 	/// <summary>
-	/// TotalStars is cached; every star setter sets this flag so the next read adds up the stars
-	/// again.
+	/// TotalStars is cached; every star setter and DeleteAll set this flag so the next read adds up
+	/// the stars again.
 	/// </summary>
 	protected static bool starsAmountChanged = true;
 
@@ -41,6 +41,12 @@ public class SaveGame {
 	public static void SetStarsKill(int levelNumber) 
 	{
 		PlayerPrefs.SetInt(STARS_KILL_KEY_PREFIX + levelNumber.ToString(), 1);
+		starsAmountChanged = true;
+	}
+
+	public static void DeleteAll()
+	{
+		PlayerPrefs.DeleteAll();
 		starsAmountChanged = true;
 	}
 

@@ -17,16 +17,10 @@ public abstract class GameTest
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Environment.ProcessId + ".txt"));
     }
 
-    class Saved : SaveGame
-    {
-        public static void Changed() { starsAmountChanged = true; }
-    }
-
     protected GameTest()
     {
         Engine.Reset();
-        PlayerPrefs.DeleteAll();
-        Saved.Changed();
+        SaveGame.DeleteAll();
         Score.SetFloor(1);
         UnityEngine.Random.InitState(7);
         Debug.messages.Clear();

@@ -254,12 +254,21 @@ public class MenuTests : GameTest
     public void ClearProgress_DeletesEveryPrefOnlyWhenTicked()
     {
         PlayerPrefs.SetInt("score3", 5);
+        for (int floor = 1; floor <= 2; floor++)
+        {
+            SaveGame.SetStarsDamage(floor);
+            SaveGame.SetStarsTime(floor);
+            SaveGame.SetStarsKill(floor);
+        }
         ClearPlayerPrefs clear = Add<ClearPlayerPrefs>("Clear");
         Run();
         Assert.Equal(5, PlayerPrefs.GetInt("score3"));
+        Assert.False(SaveGame.isLocked(29));
         clear.CLEAR = true;
         Run();
         Assert.Equal(0, PlayerPrefs.GetInt("score3", 0));
+        Assert.Equal(0, SaveGame.TotalStars);
+        Assert.True(SaveGame.isLocked(29));
         Assert.False(clear.CLEAR);
     }
 }

@@ -175,6 +175,8 @@ public class Character : MonoBehaviour
     private void SetState(State newState)
     {
         state = newState;
+        // Every state after Walk ignores movement input, so the body stops on entering one.
+        if (state > State.Walk) CeaseMovement();
         SetAnimationState();
     }
 
@@ -598,7 +600,7 @@ public class Character : MonoBehaviour
 		
 		public void EndCarrega(float mlt)
     {
-        if (!IsDead() && !isCansado())
+        if (isCarregando())
         {
             SetState(State.Stand);
             // The stored multiplier is cleared by any push that hits, as set in EmpurraRaycast.

@@ -143,5 +143,12 @@ public class ZombieTests : GameTest
         Run(120);
         Assert.True(z.transform.position.x < Jack.transform.position.x + 1.5f);
         Assert.True(Hero.getHP() < 300);
+        z.transform.position = Jack.transform.position + new Vector3(3, 0, 0);
+        Run(35);
+        Assert.Equal("Walk", Clip(z));
+        z.GetComponent<Character>().Die();
+        float x = z.transform.position.x;
+        Run(10);
+        Assert.Equal(x, z.transform.position.x);
     }
 }

@@ -49,8 +49,8 @@ public class AnalogStick : MonoBehaviour {
 	{
 		if(updateStick)
 		{
-			// Inside the dead zone the stick snaps to the centre; between the two radii its
-			// position is left as it is here.
+			// Inside the dead zone the stick snaps to the centre; between the two radii it goes
+			// to the touch, and beyond stickRadius to the edge towards it.
 			if(Vector3.Distance(stickBase.transform.position, touchPos) <= deadZoneRadius)
 			{
 				stick.transform.position = stickBase.transform.position; 
@@ -61,6 +61,8 @@ public class AnalogStick : MonoBehaviour {
 				{
 					stick.transform.position = Vector3.MoveTowards(stickBase.transform.position, touchPos, stickRadius);
 				}
+				else
+					stick.transform.position = touchPos;
 			}
 		}
 	}

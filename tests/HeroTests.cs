@@ -86,6 +86,20 @@ public class HeroTests : GameTest
         Run(10);
         Assert.True(Jack.transform.position.x < x - 0.3f);
         Assert.Equal(-1, Jack.transform.localScale.x);
+        Assert.Equal(-1, analog.NormalizedAxisValue.x, 3);
+        analog.SendMessage("OnPress", false);
+        UICamera.lastHit = new RaycastHit { point = new Vector3(0.6f, 0, 0) };
+        analog.SendMessage("OnPress", true);
+        Run(10);
+        x = Jack.transform.position.x;
+        Run(10);
+        Assert.Equal(0.6f, analog.NormalizedAxisValue.x, 3);
+        Assert.True(Jack.transform.position.x > x + 0.1f);
+        Assert.Equal(1, Jack.transform.localScale.x);
+        UICamera.lastHit = new RaycastHit { point = new Vector3(0.05f, 0, 0) };
+        analog.SendMessage("OnDrag", Vector2.zero);
+        Run();
+        Assert.Equal(0, analog.NormalizedAxisValue.x, 3);
     }
 
     [Fact]

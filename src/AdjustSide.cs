@@ -11,7 +11,7 @@ public class AdjustSide : MonoBehaviour {
 	  // around the world or parent origin.
 	  if(Score.IsReverseDirection()){
 			Vector3 scale = transform.localScale;
-			scale.x = -1.0f;
+			scale.x = -scale.x;
 			transform.localScale = scale;
 			
 			if(adjustPosition){

@@ -41,6 +41,9 @@ public class AnalogStick : MonoBehaviour {
 	
 	void OnDrawGizmos() 
 	{
+		// Before Start there is no base to draw around.
+		if(stickBase == null)
+			return;
 		Gizmos.DrawWireSphere(stickBase.transform.position, deadZoneRadius);
 		Gizmos.DrawWireSphere(stickBase.transform.position, stickRadius);
 	}

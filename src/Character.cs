@@ -196,11 +196,9 @@ public class Character : MonoBehaviour
         }
 
         // Replays only on a change or after a stop, so a repeated Walk call does not restart the
-        // clip.
-        if (!animator.Playing || animator.CurrentClip.name != animationName)
+        // clip; the name compared carries the suffix, as the clip played does.
+        if (!animator.Playing || animator.CurrentClip.name != animationName + anim_suffix)
         {
-            // The clip actually played carries the suffix, while the check above compares the bare
-            // name.
             animator.Play(animationName + anim_suffix);
         }
     }
@@ -265,6 +263,9 @@ public class Character : MonoBehaviour
 				 decreaseStamina(punchCombo[hitCount].staminaCost);
         if (hits.Length > 0)
         {       
+            // A released charge multiplies the punch's damage until a push hits.
+            int danoBase = punchCombo[hitCount].damagepoints;
+            punchCombo[hitCount].damagepoints = (int)(danoBase * multiplyierdano);
 
             foreach (RaycastHit h in hits)
             {
@@ -297,6 +298,7 @@ public class Character : MonoBehaviour
 
                 if (PunchHit != null) PunchHit(h);
             }
+            punchCombo[hitCount].damagepoints = danoBase;
             // The combo goes on only after a hit; a miss starts it again.
             IncrementHitCount();
         }
@@ -498,7 +500,7 @@ public class Character : MonoBehaviour
 		  power = true;
 		  stamina = 100; 
 			SetState(State.Stand);
-			StartCoroutine(AcabouPower(tempo));
+			StartCoroutine("AcabouPower", tempo);
       setAnimSuffix("_power");    
 		}
 				
@@ -642,7 +644,7 @@ public class Character : MonoBehaviour
 		
 		public void cancelaPower(){
 			  StopCoroutine("AcabouPower");
-			  power = true;
+			  power = false;
 		    setAnimSuffix(string.Empty);
 		}
 		

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The building's floors, floor 1 first. A floor's blocks are prefabs under Prefabs/LevelBlocks/
-/// named "type-piece"; the count stays within the per-floor tables (StarZombiesKill holds 35).
+/// named "type-piece"; the count matches the per-floor star tables (36).
 /// </summary>
 public class Floor
 {
@@ -42,6 +42,7 @@ public class Floor
 		new FloorData("Cobertura", "A,B;C"), //33
 		new FloorData("Cobertura", "A,B,C;D"), //34
 		new FloorData("Cobertura", "A,B;C,D"), //35
+		new FloorData("Cobertura", "A,B,C;D,E"), //36
 	};
 
 	public static int GetFloorCount()

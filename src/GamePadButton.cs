@@ -4,24 +4,21 @@ public class GamePadButton : MonoBehaviour {
 
 	public	Gamepad.Button	buttonType;
 
+	bool pressed;
+
 	// Use this for initialization
 	void Start () 
 	{
 	
 	}
 	
-	// Update is called once per frame
+	/// <summary>
+	/// Forwards the NGUI press to Gamepad every frame, as MouseTouch does, so touch buttons read like
+	/// keys: down once, then pressed while held, up once, then none.
+	/// </summary>
 	void Update () 
 	{
-	
-	}
-
-	/// <summary>
-	/// Forwards NGUI press and release to Gamepad so touch buttons read like keys.
-	/// </summary>
-	void OnPress(bool isPressed)
-	{
-		if(isPressed)
+		if(pressed)
 		{
 			Gamepad.ButtonPressed(buttonType);
 		}
@@ -29,6 +26,11 @@ public class GamePadButton : MonoBehaviour {
 		{
 			Gamepad.ButtonReleased(buttonType);
 		}
+	}
+
+	void OnPress(bool isPressed)
+	{
+		pressed = isPressed;
 	}
 
 	void OnClick()

@@ -102,7 +102,7 @@ public class Gamepad : MonoBehaviour {
 	#endregion
 	
 	#region Unity Methods
-	void Start()
+	void Awake()
 	{
 		if(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WP8Player)
 		   useKeyBoard=false;

@@ -15,15 +15,15 @@ public class Hord : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		// Runs before the flip and MoveAway, which read the renderers found here. A horde with no
-		// child renderers would leave both unset.
-		CalculateLimits ();
-
 		if(Score.IsReverseDirection()) {
 			Vector3 scale = transform.localScale;
 			scale.x = -scale.x;
 			transform.localScale = scale;
 		}
+
+		// Runs after the flip, so the edges found here are the mirrored ones that MoveAway reads.
+		// A horde with no child renderers would leave both unset.
+		CalculateLimits ();
 
 		// Starts the horde just off screen on the side it moves in from.
 		MoveAway (); //Ajusta posição da horda para que siga mesmo princípio que inimigos normais.

@@ -139,8 +139,12 @@ public class HordaMaker : MonoBehaviour
 		// Admits at most one queued zombie every 0.2 seconds so they join in sequence.
 		if(Time.time - timeEnteredHorda > 0.2f && zombiesParaEntrar.Count > 0)
 		{
-			StateMachineZombie z = zombiesParaEntrar.First.Value.gameObject.GetComponent("StateMachineZombie") as StateMachineZombie;
-			z.GoToHorda();
+			// A zombie destroyed while queued only leaves the queue.
+			if(zombiesParaEntrar.First.Value)
+			{
+				StateMachineZombie z = zombiesParaEntrar.First.Value.gameObject.GetComponent("StateMachineZombie") as StateMachineZombie;
+				z.GoToHorda();
+			}
 				
 			zombiesParaEntrar.RemoveFirst();
 

@@ -72,8 +72,9 @@ public class SidescrollerCamera : MonoBehaviour
 				
 				setinhavermelhacounter = setinhavermelhacounter + Time.deltaTime;
 				
-				// The forward hint arrow shows only while the player is behind the threshold.
-				if(vpPos.x > movementThreshold){
+				// The forward hint arrow shows only while the player is behind the threshold, on the
+				// side the level runs toward.
+				if(Score.IsReverseDirection() ? vpPos.x < 1 - movementThreshold : vpPos.x > movementThreshold){
 				  s.cancelAnimCoroutine();
 				}else{
 				  s.starAnimCoroutine();

@@ -46,21 +46,21 @@ public class zombieStunState : StateObject
 		case SoundState.normal:
 			if(smz.tonto_voz.Length > 0)
 			{
-				// The int overload of Random.Range excludes its upper bound, so the last clip in
-				// each array is never picked.
-				myobject.audio.PlayOneShot(smz.tonto_voz[UnityEngine.Random.Range(0, smz.tonto_voz.Length-1)], AudioListener.volume);
+				// The int overload of Random.Range excludes its upper bound, so the length picks
+				// any clip in each array.
+				myobject.audio.PlayOneShot(smz.tonto_voz[UnityEngine.Random.Range(0, smz.tonto_voz.Length)], AudioListener.volume);
 			}
 			break;
 		case SoundState.modified1:
 			if(smz.tonto_modifiedstate.Length > 0)
 			{
-				myobject.audio.PlayOneShot(smz.tonto_modifiedstate[UnityEngine.Random.Range(0, smz.tonto_modifiedstate.Length-1)], AudioListener.volume);
+				myobject.audio.PlayOneShot(smz.tonto_modifiedstate[UnityEngine.Random.Range(0, smz.tonto_modifiedstate.Length)], AudioListener.volume);
 			}
 			break;
 		case SoundState.modified2:
 			if(smz.tonto_modifiedstate2.Length > 0)
 			{
-				myobject.audio.PlayOneShot(smz.tonto_modifiedstate2[UnityEngine.Random.Range(0, smz.tonto_modifiedstate2.Length-1)], AudioListener.volume);
+				myobject.audio.PlayOneShot(smz.tonto_modifiedstate2[UnityEngine.Random.Range(0, smz.tonto_modifiedstate2.Length)], AudioListener.volume);
 			}
 			break;
 		}

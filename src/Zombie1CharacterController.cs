@@ -69,11 +69,11 @@ public class Zombie1CharacterController : MonoBehaviour {
 		{
 			// The edge-to-edge distance is used so the zombie walks until the colliders meet, not
 			// until their centres do.
-			dist.x = target.transform.collider.bounds.max.x - collider.bounds.min.x;
+			dist.x = target.transform.collider.bounds.min.x - collider.bounds.max.x;
 		}
 		else
 		{
-			dist.x = target.transform.collider.bounds.min.x - collider.bounds.max.x;
+			dist.x = target.transform.collider.bounds.max.x - collider.bounds.min.x;
 		}
 		
 		// Remove z-axis component

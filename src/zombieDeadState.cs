@@ -30,19 +30,19 @@ public class zombieDeadState : StateObject{
       switch(smz.msoundState) {
         case SoundState.normal:
           if(smz.morrendo_voz.Length>0) {
-            // The int Random.Range excludes its maximum, so the last clip in each array is never
-            // picked; with one clip, index 0 is always used.
-            cs.audio.PlayOneShot(smz.morrendo_voz[Random.Range(0,smz.morrendo_voz.Length-1)], AudioListener.volume);
+            // The int Random.Range excludes its maximum, so the length picks any clip in each
+            // array; with one clip, index 0 is always used.
+            cs.audio.PlayOneShot(smz.morrendo_voz[Random.Range(0,smz.morrendo_voz.Length)], AudioListener.volume);
           }
           break;
         case SoundState.modified1:
           if(smz.morrendo_modifiedstate.Length>0) {
-            cs.audio.PlayOneShot(smz.morrendo_modifiedstate[Random.Range(0,smz.morrendo_modifiedstate.Length-1)], AudioListener.volume);
+            cs.audio.PlayOneShot(smz.morrendo_modifiedstate[Random.Range(0,smz.morrendo_modifiedstate.Length)], AudioListener.volume);
           }
           break;
         case SoundState.modified2:
           if(smz.morrendo_modifiedstate2.Length>0) {
-            cs.audio.PlayOneShot(smz.morrendo_modifiedstate2[Random.Range(0,smz.morrendo_modifiedstate2.Length-1)], AudioListener.volume);
+            cs.audio.PlayOneShot(smz.morrendo_modifiedstate2[Random.Range(0,smz.morrendo_modifiedstate2.Length)], AudioListener.volume);
           }
           break;
       }

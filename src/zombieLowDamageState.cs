@@ -44,22 +44,22 @@ public class zombieLowDamageState : StateObject
          switch(smz.msoundState) {
            case SoundState.normal:
              if(smz.danoleve_voz.Length>0) {
-              cs.audio.PlayOneShot(smz.danoleve_voz[Random.Range(0,smz.danoleve_voz.Length-1)], AudioListener.volume);
+              cs.audio.PlayOneShot(smz.danoleve_voz[Random.Range(0,smz.danoleve_voz.Length)], AudioListener.volume);
              }
              break;
            case SoundState.modified1:
              if(smz.danoleve_voz_modifiedstate.Length>0) {
-              cs.audio.PlayOneShot(smz.danoleve_voz_modifiedstate[Random.Range(0,smz.danoleve_voz_modifiedstate.Length-1)], AudioListener.volume);
+              cs.audio.PlayOneShot(smz.danoleve_voz_modifiedstate[Random.Range(0,smz.danoleve_voz_modifiedstate.Length)], AudioListener.volume);
              }
              break;
            case SoundState.modified2:
              if(smz.danoleve_voz_modifiedstate2.Length>0) {
-               cs.audio.PlayOneShot(smz.danoleve_voz_modifiedstate2[Random.Range(0,smz.danoleve_voz_modifiedstate2.Length-1)], AudioListener.volume);
+               cs.audio.PlayOneShot(smz.danoleve_voz_modifiedstate2[Random.Range(0,smz.danoleve_voz_modifiedstate2.Length)], AudioListener.volume);
              }
              break;
           }
         if(smz.danoleve_golpe.Length>0) {
-            cs.audio.PlayOneShot(smz.danoleve_golpe[Random.Range(0,smz.danoleve_golpe.Length-1)], AudioListener.volume);
+            cs.audio.PlayOneShot(smz.danoleve_golpe[Random.Range(0,smz.danoleve_golpe.Length)], AudioListener.volume);
         }
           // The first super hit plays a sound and changes the animation suffix; clearing the flag
           // keeps that to once.

@@ -26,7 +26,7 @@ public class zombieRisingState : StateObject{
         smz = (StateMachineZombie)myobject.GetComponent(typeof(StateMachineZombie));
         mc.fator_dano = 1f;
        if(smz.rising.Length>0) {
-	   		myobject.audio.PlayOneShot(smz.rising[Random.Range(0,smz.rising.Length-1)], AudioListener.volume);
+	   		myobject.audio.PlayOneShot(smz.rising[Random.Range(0,smz.rising.Length)], AudioListener.volume);
        }
 	}
 	

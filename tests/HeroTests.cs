@@ -64,9 +64,12 @@ public class HeroTests : GameTest
         button.SendMessage("OnPress", true);
         Run(2);
         Assert.Equal("Punch1", Clip(Jack));
+        Assert.False(Gamepad.GetButtonDown(Gamepad.Button.Punch));
+        Assert.True(Gamepad.GetButton(Gamepad.Button.Punch));
         button.SendMessage("OnPress", false);
         Run(12);
         Assert.Equal("Stand", Clip(Jack));
+        Assert.False(Gamepad.GetButtonUp(Gamepad.Button.Punch));
         MouseTouch mouse = Add<MouseTouch>("Mouse");
         Run();
         Click(mouse);
@@ -100,6 +103,20 @@ public class HeroTests : GameTest
         analog.SendMessage("OnDrag", Vector2.zero);
         Run();
         Assert.Equal(0, analog.NormalizedAxisValue.x, 3);
+    }
+
+    [Fact]
+    public void MovingTheHero_AGamepadMadeOnDemandAnswersInTheSameFrame()
+    {
+        PlayFloor(1);
+        Object.DestroyImmediate(GameObject.Find("Controller"));
+        System.IO.TextWriter stderr = System.Console.Error;
+        System.IO.StringWriter errors = new System.IO.StringWriter();
+        System.Console.SetError(errors);
+        Run();
+        System.Console.SetError(stderr);
+        Assert.DoesNotContain("KeyNotFoundException", errors.ToString());
+        Assert.NotNull(GameObject.Find("Controller"));
     }
 
     [Fact]
@@ -149,6 +166,8 @@ public class HeroTests : GameTest
         Assert.True(Hero.isCarregando());
         Run(2);
         Assert.Equal("Stand", Clip(Jack));
+        Punch(40);
+        Assert.Equal(40, z.GetComponent<Character>().getHP());
         tk2dSpriteAnimator animator = Jack.transform.Find("Sprite").GetComponent<tk2dSpriteAnimator>();
         animator.clips = new[] { animator.clips[0], Once("Empurrao", 3, "", "Move", "Empurra") };
         Hero.punchCombo = new[] { new ComboData { animation = "Empurrao", move = new Vector3(0.2f, 0, 0), moveEnemy = new Vector3(0.5f, 0, 0) } };
@@ -159,7 +178,7 @@ public class HeroTests : GameTest
         Run(4);
         Assert.Equal(jackX + 0.2f, Jack.transform.position.x, 3);
         Assert.Equal(zombieX + 0.5f, z.transform.position.x, 3);
-        Assert.Equal(100, z.GetComponent<Character>().getHP());
+        Assert.Equal(40, z.GetComponent<Character>().getHP());
     }
 
     [Fact]
@@ -307,6 +326,21 @@ public class HeroTests : GameTest
         Run(300);
         Assert.False(Hero.isPower());
         Assert.Equal("Stand", Clip(Jack));
+    }
+
+    [Fact]
+    public void Items_CancellingPowerEndsItAndItsTimerAndPowerWalksOnItsOwnClip()
+    {
+        PlayFloor(1);
+        Zombie(9, false);
+        Hero.setPower(1);
+        Hero.cancelaPower();
+        Assert.False(Hero.isPower());
+        Hero.setPower(3);
+        Hold(KeyCode.RightArrow, 40);
+        Assert.True(Hero.isPower());
+        Assert.Equal("Walk_power", Clip(Jack));
+        Assert.True(Jack.transform.Find("Sprite").GetComponent<tk2dSpriteAnimator>().CurrentFrame > 0);
     }
 
     [Fact]

@@ -129,7 +129,7 @@ public class LevelSelectTests : GameTest
         scroll.verticalScrollBar = Add<UIScrollBar>("Bar");
         view.AddComponent<StartScrollAtNextLevel>();
         Run(10);
-        Assert.Equal(new Vector3(0, 0, -800), spring.target);
+        Assert.Equal(new Vector3(0, -165, -800), spring.target);
         Assert.True(spring.enabled);
         float value = scroll.verticalScrollBar.scrollValue;
         Assert.InRange(value, 0.001f, 4f / Floor.GetFloorCount());

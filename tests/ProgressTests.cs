@@ -124,6 +124,19 @@ public class ProgressTests : GameTest
     }
 
     [Fact]
+    public void FloorEndAndStars_TheLastFloorHasItsTargetsAndSavesItsStarsInTheFirstSlot()
+    {
+        PlayFloor(36);
+        Zombie(9, false);
+        StarsController stars = GameObject.Find("StarsController").GetComponent<StarsController>();
+        Assert.Equal(20, stars.TargetKills);
+        Assert.Equal(180, stars.TargetTime);
+        ReachTheStairs();
+        Assert.True(GameObject.Find("VictoryScreen").activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("TimeStar1"));
+    }
+
+    [Fact]
     public void NextAgainGameOver_TheNextFloorButtonOpensTheNextFloorThroughLoading()
     {
         PlayFloor(1);
@@ -141,7 +154,7 @@ public class ProgressTests : GameTest
     [Fact]
     public void NextAgainGameOver_TheNextFloorButtonHidesWhenLockedAndEndsAfterTheLast()
     {
-        Score.SetFloor(3);
+        Score.SetFloor(4);
         GameObject locked = Make("Next");
         locked.SetActive(false);
         locked.AddComponent<NextFloorButton>();
@@ -192,13 +205,13 @@ public class ProgressTests : GameTest
     public void Saving_TheTotalIsCachedUntilAStarChangesAndLocksFollowIt()
     {
         Assert.Equal(0, SaveGame.TotalStars);
-        Assert.True(SaveGame.isLocked(Floor.GetFloorCount() - 3));
-        Assert.False(SaveGame.isLocked(Floor.GetFloorCount() - 2));
+        Assert.True(SaveGame.isLocked(Floor.GetFloorCount() - 4));
+        Assert.False(SaveGame.isLocked(Floor.GetFloorCount() - 3));
         PlayerPrefs.SetInt("KillStar1", 1);
         Assert.Equal(0, SaveGame.TotalStars);
         SaveGame.SetStarsDamage(2);
         Assert.Equal(2, SaveGame.TotalStars);
-        Assert.False(SaveGame.isLocked(Floor.GetFloorCount() - 3));
+        Assert.False(SaveGame.isLocked(Floor.GetFloorCount() - 4));
     }
 
     class Recorder : AccelerometerProcessor

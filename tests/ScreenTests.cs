@@ -50,6 +50,19 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
+    public void CameraAndScenery_OnAReverseFloorTheArrowShowsWhileTheHeroLagsAndGoesWhenHeAdvances()
+    {
+        PlayFloor(2);
+        Zombie(9, false);
+        GameObject.Find("setaLeft").GetComponent<UISpriteAnimation>().frameCount = 60;
+        Jack.transform.position += new Vector3(0.5f, 0, 0);
+        Run(160);
+        Assert.True(Arrow("setaLeft").enabled);
+        Hold(KeyCode.LeftArrow, 60);
+        Assert.False(Arrow("setaLeft").enabled);
+    }
+
+    [Fact]
     public void CameraAndScenery_LayersScrollAgainstTheCamera()
     {
         GameObject cam = Make("Cam");

@@ -130,6 +130,21 @@ public class WorldTests : GameTest
     }
 
     [Fact]
+    public void Hordes_AZombieDestroyedWhileQueuedLeavesTheQueueAndTheNextGetsIn()
+    {
+        PlayFloor(1);
+        Transform horde = GameObject.Find("HordaMaker").transform;
+        GameObject one = GameObject.Find("Zombie1"), two = GameObject.Find("Zombie2");
+        one.transform.position = two.transform.position = horde.position;
+        Run();
+        Object.DestroyImmediate(one);
+        GameObject three = GameObject.Find("Zombie3");
+        three.transform.position = horde.position;
+        Run(30);
+        Assert.Equal("zombiHordaState", StateOf(three));
+    }
+
+    [Fact]
     public void Hordes_EveryFiveSecondsStragglersAreBroughtBackOrDestroyedByFloor()
     {
         PlayFloor(21);
@@ -154,6 +169,20 @@ public class WorldTests : GameTest
         Assert.True(hord.transform.position.x < Jack.transform.position.x - 1);
         Run(30);
         Assert.Equal("GameOver", Level);
+    }
+
+    [Fact]
+    public void Hord_OnAReverseFloorItsEdgesAreTheMirroredOnesAndItStartsOffTheRight()
+    {
+        PlayFloor(2);
+        GameObject hord = Make("Hord");
+        Make("Left", hord.transform).AddComponent<Renderer>().transform.localPosition = new Vector3(-1, 0, 0);
+        Make("Right", hord.transform).AddComponent<Renderer>().transform.localPosition = new Vector3(1, 0, 0);
+        Hord h = hord.AddComponent<Hord>();
+        Run();
+        Assert.Equal(hord.transform.position.x - 1.5f, h.GetMin(), 3);
+        Assert.Equal(hord.transform.position.x + 1.5f, h.GetMax(), 3);
+        Assert.Equal(Camera.main.ViewportToWorldPoint(Vector3.one).x, h.GetMin(), 1);
     }
 
     [Fact]

@@ -15,6 +15,8 @@ namespace UnityEngine
         private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         internal static string pendingLevel;
         internal static bool pendingAdditive;
+        /// <summary>True while a frame runs the scripts: a component they add wakes at once, as in the engine.</summary>
+        private static bool inFrame;
 
         /// <summary>Gives the builder that makes a scene's objects when Application.LoadLevel opens it.</summary>
         public static void AddScene(string name, Action builder) { builders[name] = builder; }
@@ -38,6 +40,7 @@ namespace UnityEngine
             toDestroy.Clear();
             builders.Clear();
             pendingLevel = null;
+            inFrame = false;
             Application.loadedLevelName = string.Empty;
             Time.Reset();
             Input.Reset();
@@ -65,6 +68,7 @@ namespace UnityEngine
             Time.Advance(step);
             Input.NextFrame();
             FlushAwake();
+            inFrame = true;
             foreach (Behaviour b in LiveBehaviours())
                 if (!b.started && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
             Physics.Step();
@@ -75,6 +79,7 @@ namespace UnityEngine
             Each("OnGUI");
             foreach (Object o in toDestroy.ToArray()) DestroyNow(o);
             toDestroy.Clear();
+            inFrame = false;
             if (pendingLevel != null) OpenLevel();
         }
 
@@ -127,7 +132,9 @@ namespace UnityEngine
 
         internal static void Added(Component c)
         {
-            if (!c.gameObject.prefab) pendingAwake.Add(c);
+            if (c.gameObject.prefab) return;
+            pendingAwake.Add(c);
+            if (inFrame) FlushAwake();
         }
 
         internal static void FlushAwake()

@@ -246,6 +246,11 @@ namespace UnityEngine
             return Begin(Engine.Call(this, methodName) as IEnumerator, methodName);
         }
 
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            return Begin(Engine.Call(this, methodName, value) as IEnumerator, methodName);
+        }
+
         private Coroutine Begin(IEnumerator body, string name)
         {
             if (body == null) return null;

@@ -63,7 +63,6 @@ public class Character : MonoBehaviour
 
 		protected static int processingCounter = 0;
 		
-		private static Dictionary<string, int> bq;
      //QUANDO PEGO UM ITEM?
 		private void checkIfGotItem(){
 		  if(mItens == null)

@@ -1,16 +1,9 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class EntranceDoor : MonoBehaviour
 {
 
     public Placeholder placeholder;
-
-    /// <summary>
-    /// The clip's frame event "SpawnPlayer" spawns the player through the placeholder, so the spawn
-    /// is timed to the door animation.
-    /// </summary>
-    static Dictionary<string, int> ct;
 
     void Start()
     {
@@ -22,6 +15,10 @@ public class EntranceDoor : MonoBehaviour
         animator.AnimationEventTriggered += AnimationEventHandler;
     }
 
+    /// <summary>
+    /// The clip's frame event "SpawnPlayer" spawns the player through the placeholder, so the spawn
+    /// is timed to the door animation.
+    /// </summary>
     void AnimationEventHandler(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip, int frameNum)
     {
         switch (clip.frames[frameNum].eventInfo)

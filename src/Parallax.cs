@@ -9,25 +9,24 @@ public class Parallax : MonoBehaviour {
 	void Update () {
 	
 		Bounds bounds = collider.bounds;
-		// Despite the names, screenMaxX is the left screen edge and screenMinX the right one.
-		float screenMaxX = Camera.main.ViewportToWorldPoint(Vector3.zero).x;
-		float screenMinX = Camera.main.ViewportToWorldPoint(Vector3.one).x;
+		float screenMinX = Camera.main.ViewportToWorldPoint(Vector3.zero).x;
+		float screenMaxX = Camera.main.ViewportToWorldPoint(Vector3.one).x;
 		
 		
 		Vector3 pos = transform.localPosition;
 		
 		// Motivo de escalar: Background is outside camera's view.
-		if (bounds.max.x < screenMaxX) {
+		if (bounds.max.x < screenMinX) {
 			pos.x = minX;
 		} else
-		if (bounds.min.x > screenMinX) {
+		if (bounds.min.x > screenMaxX) {
 			pos.x = maxX;
 		}
 		else {
 			// When partly on screen, the overlap progress maps linearly into the local x range
 			// between minX and maxX.
-			float totalClippingWidth = (screenMinX - screenMaxX) + bounds.size.x;
-			float currentClippingWidth = bounds.max.x + (maxX - pos.x) - screenMaxX;
+			float totalClippingWidth = (screenMaxX - screenMinX) + bounds.size.x;
+			float currentClippingWidth = bounds.max.x + (maxX - pos.x) - screenMinX;
 			
 			float estimatedPos =
 				(currentClippingWidth + (bounds.size.x + (maxX - minX))) /

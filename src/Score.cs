@@ -8,7 +8,7 @@ public class Score {
 	private int points = 0;
 	private int floor = 1;
 	bool inTransition = false;
-	bool cancutcutcredits = true;
+	bool cancutcredits = true;
 	
 	private Score() {}
 	
@@ -88,10 +88,10 @@ public class Score {
 	}
 	
 	bool GetCanCutCreditsImpl(){
-		return cancutcutcredits;
+		return cancutcredits;
 	}
 	void SetCanCutCreditsImpl(bool can){
-		cancutcutcredits = can;
+		cancutcredits = can;
 	}
 	
 	void GameOverImpl() {

@@ -42,7 +42,7 @@ public class CutScene : MonoBehaviour {
 			return;
 		}
 		
-		cut.mainTexture = (Texture)cenas[nCena].cena;
+		cut.mainTexture = cenas[nCena].cena;
 		
 		if (cenas[nCena].cenaAudio != null)
 		{

@@ -28,7 +28,7 @@ public class InitialHord : MonoBehaviour {
 			{
 				v.y = Random.Range(-0.5f, -0.95f);
 				v.x += Random.Range(-0.5f, 1f);
-				GameObject clone = Instantiate(transform.GetChild(0), v, Quaternion.identity) as GameObject;
+				Instantiate(transform.GetChild(0), v, Quaternion.identity);
 			}
 		}
 		else

@@ -34,11 +34,7 @@ public class Placeholder : MonoBehaviour {
 			newCharTransform.parent = transform.parent;
 		} else if (name != string.Empty) { // desesconde p/ fantasma aparecer
 			Transform t = GameObject.Find(name).transform;
-			Vector3 p = t.position;
-			p.x = transform.position.x;
-			p.y = transform.position.y;
-			p.z = transform.position.z;
-			t.position = p;
+			t.position = transform.position;
 			t.SendMessage("Resume");
 		}
 		// The placeholder is always destroyed after spawning, so Spawn can run once.

@@ -105,7 +105,6 @@ public class StateMachineZombie : StateMachine {
 		target = GameObject.FindGameObjectWithTag("Player");
 		targetfoot = GameObject.FindGameObjectWithTag("Player").transform.FindChild("FootCollider").gameObject;
 		myfoot = this.gameObject.transform.FindChild("FootCollider").gameObject;
-		target = GameObject.FindGameObjectWithTag("Player");
 		GetComponent<Character>().punchCombo = punchComboAtaqueNormal;
 		mc = this.gameObject.GetComponent("ZombieCharacter") as ZombieCharacter;
 		

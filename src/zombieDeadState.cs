@@ -48,22 +48,18 @@ public class zombieDeadState : StateObject{
       }
 			cs.audio.PlayOneShot(smz.morrendo_cai, AudioListener.volume);
 			
-			bool ok=false;
-
-         //posicao para o item
-         Vector3 posItem = new Vector3(-0.5f * me.transform.localScale.x, -0.05f, -0.05f);
 			// Caso o heroi esteja com HP baixo, existe chance de vir à ele o item de recuperacao de HP
 			if (jack.getHP() / jack.maxHP <= 0.2f) {
-				ok=DropIf( (Random.Range(0, 99) < smz.chanceDeVirItemDeVidaQuandoHPJackMenorQue20PorCento), me,"kitMedico");
+				DropIf( (Random.Range(0, 99) < smz.chanceDeVirItemDeVidaQuandoHPJackMenorQue20PorCento), me,"kitMedico");
 			}
 			else if(jack.getHP() / jack.maxHP <= 0.5f){
-				ok=DropIf((Random.Range(0, 99) < smz.chanceDeVirItemDeVidaQuandoHPJackMaiorQue20EMenorQue50), me,"kitMedico");
+				DropIf((Random.Range(0, 99) < smz.chanceDeVirItemDeVidaQuandoHPJackMaiorQue20EMenorQue50), me,"kitMedico");
 			}
 			else if(jack.getHP() / jack.maxHP <= 0.7f){
-				ok=DropIf((Random.Range(0, 99) < smz.chanceDeVirItemDeVidaQuandoHPJackMaiorQue50EMenorQue70), me,"kitMedico");
+				DropIf((Random.Range(0, 99) < smz.chanceDeVirItemDeVidaQuandoHPJackMaiorQue50EMenorQue70), me,"kitMedico");
 			}
 			else {
-				ok=DropIf((Random.Range(0, 99) < smz.chanceDeVirItemDeVidaQuandoHPJacMaiorQue70), me,"kitMedico");
+				DropIf((Random.Range(0, 99) < smz.chanceDeVirItemDeVidaQuandoHPJacMaiorQue70), me,"kitMedico");
 			}
       }
 

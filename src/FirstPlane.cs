@@ -60,7 +60,7 @@ public class FirstPlane : MonoBehaviour
         if (currentFrame == 3)
         {
             transform.position = new Vector3(transform.position.x, 0, transform.position.z);
-			transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+			transform.localScale = Vector3.one;
         }
         else if (currentFrame == 0 || 
 			currentFrame == 1 || 

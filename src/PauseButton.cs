@@ -52,7 +52,7 @@ public class PauseButton : MonoBehaviour {
 			zombie.GetComponent<Character>().setStand() ;
 			zombie.GetComponent<StateMachineZombie>().enabled =false;
 			zombie.GetComponent<Character>().enabled = false;
-			zombie.rigidbody.velocity = new Vector3(0,0,0) ;
+			zombie.rigidbody.velocity = Vector3.zero ;
 		}
 			
 	}

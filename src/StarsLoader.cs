@@ -18,7 +18,7 @@ public class StarsLoader : MonoBehaviour {
 			GameObject star = GameObject.Instantiate(starPrefab) as GameObject;
 			star.transform.parent = transform;
 			// Scale is reset after reparenting so stars keep their prefab size.
-			star.transform.localScale = new Vector3(1,1,1);
+			star.transform.localScale = Vector3.one;
 		}
 		grid.Reposition();
 	}
